@@ -1,0 +1,29 @@
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>The host's part for the tests: a fresh run, frames for a span of game time, and scene objects.</summary>
+static class Game
+{
+    public static void Start(string level = "", RuntimePlatform platform = RuntimePlatform.WindowsEditor)
+    {
+        PlayerPrefs.DeleteAll();
+        Host.Levels = new[] { "MainMenu", "GunSelection", "LevelSelection", "ObjectiveScene", "Scene1", "Scene2", "Scene3",
+            "Scene4", "Scene5", "Scene6", "Scene7", "Scene8", "Scene9", "Scene10" };
+        Host.Reset(level, platform);
+    }
+
+    public static void Run(float seconds, float dt = 0.02f)
+    {
+        for (int i = 0; i < Mathf.Floor(seconds / dt + 0.5f); i++) Host.Frame(dt);
+    }
+
+    public static GameObject Make(string name, Transform parent = null, string tag = "Untagged")
+    {
+        GameObject go = new GameObject(name);
+        go.tag = tag;
+        if (parent != null) go.transform.parent = parent;
+        return go;
+    }
+}
