@@ -54,23 +54,22 @@ public class GunSelection : MonoBehaviour {
             Debug.Log("gun selected  " + PlayerPrefs.GetInt("gun"));
 
         }
-        // The buttons are reversed in meaning: right is disabled at the first gun and left at the
-        // last.
+        // Left is disabled at the first gun and right at the last.
         if (i == 0)
         {
-            right.enabled=false;
-        }
-        else
-        {
-            right.enabled = true;
-        }
-        if (i == guns.Length-1)
-        {
-            left.enabled = false;
+            left.enabled=false;
         }
         else
         {
             left.enabled = true;
+        }
+        if (i == guns.Length-1)
+        {
+            right.enabled = false;
+        }
+        else
+        {
+            right.enabled = true;
         }
 	}
     public void RightPressed()

@@ -33,8 +33,8 @@ public class PlayerActive1 : MonoBehaviour
         {
             PlayerPrefs.SetInt(Constants.Player_Last_Unlock, 1);
         }
-        // The saved unlock value is not read, so the first 10 level buttons are always unlocked.
-        UnlockedLevel =   10;
+        // The saved unlock value sets how many level buttons are unlocked.
+        UnlockedLevel =   PlayerPrefs.GetInt(Constants.Player_Last_Unlock);
         // Each level button's first child is its lock overlay; hiding it and adding a collider
         // makes the button clickable by the raycast below, and locked buttons stay without a
         // collider.

@@ -26,4 +26,15 @@ static class Game
         if (parent != null) go.transform.parent = parent;
         return go;
     }
+
+    /// <summary>A left click at the screen's centre, with the camera turned to the target.</summary>
+    public static void Click(Camera camera, GameObject target)
+    {
+        Vector3 centre = new Vector3(Screen.width / 2f, Screen.height / 2f);
+        camera.transform.LookAt(target.transform);
+        Host.Mouse(centre, true);
+        Host.Frame(0.02f);
+        Host.Mouse(centre, false);
+        Host.Frame(0.02f);
+    }
 }
