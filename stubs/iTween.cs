@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public class iTween : MonoBehaviour
 {
-    float fadeTime = 1f;
+    float amount, fadeTime = 1f;
 
     public static Hashtable Hash(params object[] args)
     {
@@ -30,16 +30,17 @@ public class iTween : MonoBehaviour
     /// <summary>Sets the overlay to args "amount" and fades it to clear over args "time" seconds (1 when absent).</summary>
     public static void CameraFadeFrom(Hashtable args)
     {
-        GameObject fade = CameraFadeAdd();
-        fade.GetComponent<Image>().color = new Color(0f, 0f, 0f, (float)args["amount"]);
-        fade.GetComponent<iTween>().fadeTime = args.ContainsKey("time") ? (float)args["time"] : 1f;
+        iTween fade = CameraFadeAdd().GetComponent<iTween>();
+        fade.amount = (float)args["amount"];
+        fade.fadeTime = args.ContainsKey("time") ? (float)args["time"] : 1f;
+        fade.GetComponent<Image>().color = new Color(0f, 0f, 0f, fade.amount);
     }
 
     void Update()
     {
         Image overlay = GetComponent<Image>();
         Color c = overlay.color;
-        c.a = Mathf.Clamp01(c.a - Time.deltaTime / fadeTime);
+        c.a = Mathf.Clamp01(c.a - amount * Time.deltaTime / fadeTime);
         overlay.color = c;
     }
 }
