@@ -195,10 +195,7 @@ public class LevelFlowTests
     public void EachHitTakesOneHealthFlashesAndTheLastFailsTheLevel()
     {
         GameController game = Level.Build(1);
-        PlayerHealth health = Game.Make("Health").AddComponent<PlayerHealth>();
-        health.healthSlider = Game.Make("HealthSlider").AddComponent<Slider>();
-        health.healthSlider.value = 3f;
-        health.damageImage = Game.Make("Damage").AddComponent<Image>();
+        PlayerHealth health = Level.Health(3);
         health.damageImage.color = Color.clear;
         Host.Frame(0.02f);
         PlayerHealth.Instance.TakeDamage();
