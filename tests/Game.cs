@@ -9,6 +9,7 @@ static class Game
     public static void Start(string level = "", RuntimePlatform platform = RuntimePlatform.WindowsEditor)
     {
         PlayerPrefs.DeleteAll();
+        Constants.gamepause = Constants.gameover = Constants.gamecomplete = Constants.settingPressed = Constants.firing = Constants.anim = false;
         Host.Levels = new[] { "MainMenu", "GunSelection", "LevelSelection", "ObjectiveScene", "Scene1", "Scene2", "Scene3",
             "Scene4", "Scene5", "Scene6", "Scene7", "Scene8", "Scene9", "Scene10" };
         Host.Reset(level, platform);
