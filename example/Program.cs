@@ -90,9 +90,9 @@ static class Program
         Enemy("Robber 2", new Vector3(8f, 0f, 45f), muzzle);
 
         Console.WriteLine("== Scene1: the intro plays");
-        while (!Constants.anim) Host.Frame(0.1f);
+        for (int i = 0; i < 100 && !Constants.anim; i++) Host.Frame(0.1f);
         Console.WriteLine("== the intro ended at " + Time.time.ToString("0.0") + " s; player active: " + player.activeSelf);
-        while (!robber.GetComponent<EnemyAi>().enemyKill)
+        for (int shot = 0; shot < 6 && !robber.GetComponent<EnemyAi>().enemyKill; shot++)
         {
             controller.playerCam.transform.LookAt(robber.transform);
             Console.WriteLine("== the player fires at Robber 1");
