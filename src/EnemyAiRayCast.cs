@@ -75,11 +75,9 @@ public class EnemyAiRayCast : MonoBehaviour
                         base.animation.Play("Shot_Rifle");
                     }
                 }
-                // The cast origin is shifted 2 units along world z, not along the soldier's
-                // facing.
-                if (Physics.SphereCast(new Vector3(base.transform.position.x, base.transform.position.y + 0.7f, base.transform.position.z + 2f), 1f, base.transform.TransformDirection(UnityEngine.Vector3.forward), out this.hit, 2000f))
+                if (Physics.SphereCast(new Vector3(base.transform.position.x, base.transform.position.y + 0.7f, base.transform.position.z) + base.transform.TransformDirection(UnityEngine.Vector3.forward) * 2f, 1f, base.transform.TransformDirection(UnityEngine.Vector3.forward), out this.hit, 2000f))
                 {
-                    Debug.DrawRay(new Vector3(base.transform.position.x, base.transform.position.y + 0.7f, base.transform.position.z + 2f), base.transform.TransformDirection(UnityEngine.Vector3.forward), UnityEngine.Color.green, 0x3e8, true);
+                    Debug.DrawRay(new Vector3(base.transform.position.x, base.transform.position.y + 0.7f, base.transform.position.z) + base.transform.TransformDirection(UnityEngine.Vector3.forward) * 2f, base.transform.TransformDirection(UnityEngine.Vector3.forward), UnityEngine.Color.green, 0x3e8, true);
                     if ((Application.loadedLevelName == "Scene1") || (Application.loadedLevelName == "Scene3"))
                     {
                         // Fires when the cast hits Player, or within 13 units even without hitting

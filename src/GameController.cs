@@ -36,7 +36,7 @@ public class GameController : MonoBehaviour
             
         }
         Constants.settingPressed = false;
-        Constants.senstivity = PlayerPrefs.GetFloat("Senstivity");
+        Constants.senstivity = PlayerPrefs.GetFloat("Senstivity", 1f);
         senstivityPopup.SetActive(false);
      
         position = minimapCamera.transform.position;
@@ -221,7 +221,7 @@ public class GameController : MonoBehaviour
         }
         if (pressedButton.name == "HomeButton")
         {
-
+            Time.timeScale = 1;
             Application.LoadLevel("MainMenu");
         }
         if (pressedButton.name == "RetryButton")
@@ -249,6 +249,7 @@ public class GameController : MonoBehaviour
         {
             audio.PlayOneShot(buttonSound);
         }
+        Time.timeScale = 1;
         Application.LoadLevel("MainMenu");
     }
     public void Retry()
@@ -267,6 +268,7 @@ public class GameController : MonoBehaviour
         {
             audio.PlayOneShot(buttonSound);
         }
+        Time.timeScale = 1;
         Application.LoadLevel("LevelSelection");
     }
 

@@ -109,7 +109,7 @@ public class PlayerController : MonoBehaviour
         {
 
             NormalCamera.camera.fieldOfView = Mathf.Lerp(NormalCamera.camera.fieldOfView, 60f, 10 * Time.deltaTime);
-            Constants.senstivity = PlayerPrefs.GetFloat("Senstivity"); 
+            Constants.senstivity = PlayerPrefs.GetFloat("Senstivity", 1f); 
 
         }
     }

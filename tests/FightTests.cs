@@ -139,6 +139,7 @@ public class FightTests
     public void CrosshairZoomAndPistolRange()
     {
         PlayerController player = Ready();
+        Assert.Equal(1f, Constants.senstivity);
         PlayerPrefs.SetFloat("Senstivity", 0.8f);
         GameObject enemy = Level.Enemy("enemy", new Vector3(0f, 0f, 60f)), wall = Target("Wall", "Untagged", new Vector3(20f, 0f, 0f));
         Color normal = player.crossAir.GetComponent<Image>().color;
@@ -274,6 +275,10 @@ public class FightTests
         Game.Run(1.5f);
         Assert.True(move.isFiringState && walker.animation.IsPlaying("Shot_Rifle"));
         Assert.Equal(9, health.startingHealth);
+        walker.AddComponent<BoxCollider>();
+        walker.transform.position = move.waypoints[1].position = new Vector3(0f, 0f, 25f);
+        Game.Run(3f);
+        Assert.Equal(8, health.startingHealth);
     }
 
     [Fact]

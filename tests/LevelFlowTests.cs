@@ -20,6 +20,7 @@ public class LevelFlowTests
         game = Level.Build(1);
         Host.Frame(0.02f);
         Assert.False(game.carControls.activeSelf);
+        Assert.Equal(1f, Constants.senstivity);
     }
 
     [Fact]
@@ -53,7 +54,9 @@ public class LevelFlowTests
         {
             GameController game = Level.Build(7);
             Host.Frame(0.02f);
+            game.ButtonPressed(Level.Button("PauseButton"));
             button.Key(game);
+            if (button.Value != "Scene7") Assert.Equal(1f, Time.timeScale);
             Host.Frame(0.02f);
             Assert.Equal(button.Value, Application.loadedLevelName);
         }
