@@ -134,7 +134,7 @@ public class LevelFlowTests
         Assert.Equal(0.5f, game.senstivitySlider.value);
         game.senstivitySlider.value = 0.9f;
         game.Senstivitychange();
-        Assert.Equal(0.9f, PlayerPrefs.GetFloat("Senstivity"));
+        Assert.Equal(0.9f, PlayerPrefs.GetFloat("Senstivity", 0f));
         Assert.Equal(0.9f, Constants.senstivity);
         game.CancelButtonPressed();
         Assert.False(Constants.settingPressed || game.senstivityPopup.activeSelf);

@@ -68,7 +68,6 @@ namespace UnityEngine
         static string Key(string key) { return key ?? string.Empty; }
         public static bool HasKey(string key) { return values.ContainsKey(Key(key)); }
         public static int GetInt(string key) { object v; return values.TryGetValue(Key(key), out v) && v is int ? (int)v : 0; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
         public static float GetFloat(string key, float defaultValue) { object v; return values.TryGetValue(Key(key), out v) && v is float ? (float)v : defaultValue; }
         public static void SetInt(string key, int value) { values[Key(key)] = value; }
         public static void SetFloat(string key, float value) { values[Key(key)] = value; }
