@@ -102,6 +102,7 @@ public class DriveScript : MonoBehaviour
             {
                 WheelCollider collider3 = (WheelCollider)this.powerWheels[k].transform.gameObject.GetComponent("WheelCollider");
                 collider3.brakeTorque = this.brake;
+                collider3.motorTorque = 0f;
             }
         }
         else

@@ -143,7 +143,7 @@ public class GameController : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-        if (Input.GetKeyDown(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape) && !Constants.gameover && !Constants.gamecomplete)
         {
             #if UNITY_ANDROID
             MoPubAds.requestInterstitalAd(MoPubAds._interstitialOnPauseId);
@@ -160,6 +160,7 @@ public class GameController : MonoBehaviour
             HudCamera.SetActive(false);
             PlayerControls.SetActive(false);
             Constants.gamepause = true;
+            carControls.SetActive(false);
             Time.timeScale = 0;
         }
 	}
@@ -339,6 +340,7 @@ public class GameController : MonoBehaviour
         }
         
 
+        PlayerControls.SetActive(false);
         minimap.SetActive(false);
         HudCamera.SetActive(false);
         Constants.gameover = true;

@@ -69,6 +69,10 @@ public class HudCameraScript : MonoBehaviour
 
                 }
             }
+            else if (touch.phase == TouchPhase.Ended)
+            {
+                touchEndFunctions(hit);
+            }
         }
 
         myRay = HudCamera.ScreenPointToRay(Input.mousePosition);
@@ -118,7 +122,7 @@ public class HudCameraScript : MonoBehaviour
 
         // Gear cycles neutral to forward (1) to reverse (-1) to neutral; any other value leaves it
         // unchanged.
-        if (hit.collider.gameObject == gearButton.gameObject)
+        if (hit.collider != null && hit.collider.gameObject == gearButton.gameObject)
         {
             //gear toggle
             if (direction == 0)
@@ -138,8 +142,8 @@ public class HudCameraScript : MonoBehaviour
             }
         }
 
-        // Any touch ending on a collider resets both pedal sprites and releases accelerator and
-        // brake, even if it began elsewhere.
+        // Any touch ending, on a collider or over empty screen, resets both pedal sprites and
+        // releases accelerator and brake, even if it began elsewhere.
         raceButton.GetComponent<SpriteRenderer>().sprite = (Sprite)Resources.Load("2D/GamePlay/Race", typeof(Sprite));
         breakButton.GetComponent<SpriteRenderer>().sprite = (Sprite)Resources.Load("2D/GamePlay/Break", typeof(Sprite));
         if (PlayerPrefs.GetInt("SoundToggle") == 1)

@@ -95,6 +95,10 @@ public class PlayerController : MonoBehaviour
                 crossAir.GetComponent<Image>().color = oldColorCrossHair;
             }
         }
+        else
+        {
+            crossAir.GetComponent<Image>().color = oldColorCrossHair;
+        }
         
         // Lerping by 10 * deltaTime eases the field of view toward 10 (zoomed) or 60 degrees;
         // sensitivity drops to 0.4 while zoomed and returns to the saved value otherwise.
@@ -159,10 +163,10 @@ public class PlayerController : MonoBehaviour
 
                 Instantiate(bloodPrefab, hit.point, hit.collider.transform.rotation);
                 Debug.Log("i m here "+hit.collider.gameObject.transform.parent.name);
-                // A head shot sets the hit counter straight to 3, so the check below always passes
-                // and kills in one shot.
+                // A head shot sets the hit counter straight to 3, so the check below passes and
+                // kills in one shot, unless the enemy was already killed.
                 hit.collider.gameObject.GetComponentInParent<EnemyAi>().enemyHitCounter = 3;
-                if (hit.collider.gameObject.GetComponentInParent<EnemyAi>().enemyHitCounter == 3)
+                if (hit.collider.gameObject.GetComponentInParent<EnemyAi>().enemyHitCounter == 3 && !hit.collider.gameObject.GetComponentInParent<EnemyAi>().enemyKill && !hit.collider.gameObject.GetComponentInParent<EnemyAi>().enemyKillByBlast)
                 {
                     messageText.text = "Head Shot";
                     StartCoroutine(waitForMessageRemove());
@@ -205,9 +209,9 @@ public class PlayerController : MonoBehaviour
                     audio.PlayOneShot(enemyDeathSound);
                 }
                 // Body shots kill on the second hit; further hits on a dying enemy go past 2 and
-                // do not count again.
+                // do not count again, nor do hits on an enemy a blast killed.
                 hit.collider.gameObject.GetComponentInParent<EnemyAi>().enemyHitCounter++;
-                if (hit.collider.gameObject.GetComponentInParent<EnemyAi>().enemyHitCounter == 2)
+                if (hit.collider.gameObject.GetComponentInParent<EnemyAi>().enemyHitCounter == 2 && !hit.collider.gameObject.GetComponentInParent<EnemyAi>().enemyKillByBlast)
                 {
                     Constants.enemyCounter++;
                     hit.collider.gameObject.GetComponentInParent<EnemyAi>().enemyKill = true;
@@ -332,10 +336,9 @@ public class PlayerController : MonoBehaviour
                     {
                         if (col.gameObject.tag == "enemy" || col.gameObject.tag == "movingEnemy")
                         {
-                            // Enemies whose collider was already disabled by an earlier blast or
-                            // kill still pass this check through their parent, so they can be
+                            // Enemies already killed by shots or by an earlier blast are not
                             // counted again.
-                            if (col.gameObject.GetComponentInParent<BoxCollider>() != null)
+                            if (col.gameObject.GetComponentInParent<BoxCollider>() != null && !col.gameObject.GetComponentInParent<EnemyAi>().enemyKill && !col.gameObject.GetComponentInParent<EnemyAi>().enemyKillByBlast)
                             {
                                 Constants.enemyCounter++;
                                 col.gameObject.GetComponent<BoxCollider>().enabled = false;
@@ -389,13 +392,18 @@ public class PlayerController : MonoBehaviour
             }
             else if (hit.collider.tag == "glass")
             {
-                
-                audio.PlayOneShot(TVSound);
+                if (PlayerPrefs.GetInt("SoundEnabled") == 0)
+                {
+                    audio.PlayOneShot(TVSound);
+                }
                 hit.collider.gameObject.GetComponent<SplitMeshIntoTriangles>().BulletHitToGlass();
             }
             else if (hit.collider.tag == "Banner")
             {
-                audio.PlayOneShot(TVSound);
+                if (PlayerPrefs.GetInt("SoundEnabled") == 0)
+                {
+                    audio.PlayOneShot(TVSound);
+                }
                 hit.collider.gameObject.AddComponent<Rigidbody>();
             }
             else 
@@ -484,7 +492,7 @@ public class PlayerController : MonoBehaviour
             else
             {
                 zoomPressed.SetActive(true);
-                zoomUnpressed.SetActive(true);
+                zoomUnpressed.SetActive(false);
                 pistol.SetActive(false);
                 rifle.SetActive(false);
                 sniper.SetActive(true);

@@ -9,7 +9,7 @@ public class PlayerHealth : MonoBehaviour
 	private int i;
 	public int startingHealth;
 	public Image damageImage;
-	public Color flashColor = new Color (255, 1, 1, 200);
+	public Color flashColor = new Color32 (255, 1, 1, 200);
 	public float flashSpeed = 1f;
 	public bool damaged;
 	public Slider healthSlider;

@@ -20,9 +20,6 @@ public class ShowObjectives : MonoBehaviour
         playButton.SetActive(false);
 		loading.SetActive (false);
 		text.text = string.Empty;
-		// The coroutine takes its first character only after a 0.13 s wait, which comes after the
-		// level text below has been set.
-		StartCoroutine (waitForNext ());
 		// The interstitial is requested while the objective types out.
 		MoPubAds.requestInterstitalAd (MoPubAds._interstitialOnObjectiveId);
 		// Levels 1 to 10 each set their own text. Any other level keeps whatever objectiveText
@@ -57,6 +54,9 @@ public class ShowObjectives : MonoBehaviour
 		if (Constants.Level == 10) {
 			Constants.objectiveText = "Kill all Robbers inside or outside Bank to save Bank Robbery and Civilians Life !";		
 		}
+		// The coroutine starts once the level text is set, since its loop reads the text's length
+		// before its first wait.
+		StartCoroutine (waitForNext ());
 
     }
 	void Update()

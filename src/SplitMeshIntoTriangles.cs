@@ -72,6 +72,7 @@ public class SplitMeshIntoTriangles : MonoBehaviour
 	
 	public void BulletHitToGlass()
 	{
-		StartCoroutine(SplitMesh());
+		if (GetComponent<MeshRenderer>().enabled)
+			StartCoroutine(SplitMesh());
 	}
 }

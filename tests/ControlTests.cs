@@ -52,6 +52,9 @@ public class ControlTests
         Host.Frame(0.02f);
         Assert.Equal("Race1", hud.raceButton.GetComponent<SpriteRenderer>().sprite.name);
         Assert.True(drive.accelerator == 1f && drive.raceOn && drive.engineStart == 1f);
+        Host.Touch(new Touch { position = new Vector2(0f, 0f), phase = TouchPhase.Ended });
+        Host.Frame(0.02f);
+        Assert.True(drive.accelerator == 0f && !drive.raceOn);
         hud.raceFinsih();
         Assert.Equal(0f, drive.accelerator);
         hud.race();

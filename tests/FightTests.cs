@@ -41,6 +41,8 @@ public class FightTests
         Assert.Equal(1, Constants.enemyCounter);
         Assert.Equal("Head Shot", player.messageText.text);
         Assert.True(Constants.gamecomplete);
+        Shoot(player, head);
+        Assert.Equal(1, Constants.enemyCounter);
         Game.Run(2f);
         Assert.Null(GameObject.Find("Enemy"));
     }
@@ -90,7 +92,9 @@ public class FightTests
         GameObject car = Target("Car", "car", new Vector3(0f, 0f, 20f));
         car.AddComponent<CarExplosion>();
         car.AddComponent<Rigidbody>().isKinematic = true;
-        GameObject near = Level.Enemy("enemy", new Vector3(4f, 0f, 20f)), far = Level.Enemy("enemy", new Vector3(30f, 0f, 20f));
+        GameObject near = Level.Enemy("enemy", new Vector3(4f, 0f, 20f)), far = Level.Enemy("enemy", new Vector3(30f, 0f, 20f)), shot = Level.Enemy("enemy", new Vector3(-4f, 0f, 20f));
+        Shoot(player, shot);
+        Shoot(player, shot);
         player.playerCam.transform.LookAt(car.transform);
         player.Fire();
         Assert.Equal("Hit more 4 bullets to car for blast", player.messageText.text);
@@ -98,7 +102,7 @@ public class FightTests
         Assert.False(player.fireExplosion.activeSelf);
         player.Fire();
         Assert.True(player.fireExplosion.activeSelf && player.fireExplosion.transform.parent == car.transform);
-        Assert.Equal(1, Constants.enemyCounter);
+        Assert.Equal(2, Constants.enemyCounter);
         Assert.True(near.GetComponent<EnemyAi>().enemyKillByBlast && !near.GetComponent<BoxCollider>().enabled && !near.transform.GetChild(4).gameObject.activeSelf);
         Assert.True(far.GetComponent<BoxCollider>().enabled);
         Game.Run(2.6f);

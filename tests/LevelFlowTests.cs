@@ -93,6 +93,9 @@ public class LevelFlowTests
         Game.Run(0.2f);
         Assert.True(game.LevelFailDialogue.activeSelf && !game.PlayerControls.activeSelf);
         Assert.Equal(0f, Time.timeScale);
+        Host.Key(KeyCode.Escape);
+        Host.Frame(0.02f);
+        Assert.False(game.PauseDialogue.activeSelf);
         game = Level.Build(2);
         Host.Frame(0.02f);
         game.StartCoroutine(game.gameOver(1f));
@@ -204,9 +207,9 @@ public class LevelFlowTests
         PlayerHealth.Instance.TakeDamage();
         Host.Frame(0.02f);
         Assert.Equal(2f, health.healthSlider.value);
-        Assert.Equal(health.flashColor, health.damageImage.color);
+        Assert.Equal((Color)new Color32(255, 1, 1, 200), health.damageImage.color);
         Game.Run(1f);
-        Assert.True(health.damageImage.color.a < 10f);
+        Assert.True(health.damageImage.color.a < 0.01f);
         PlayerHealth.Instance.TakeDamage();
         Host.Frame(0.02f);
         Assert.Equal(1f, health.healthSlider.value);

@@ -87,6 +87,7 @@ public class MenuTests
     {
         Game.Start("ObjectiveScene");
         Constants.Level = level;
+        Constants.objectiveText = string.Empty;
         GameObject screen = Game.Make("Objectives");
         screen.AddComponent<AudioSource>();
         ShowObjectives objectives = screen.AddComponent<ShowObjectives>();
