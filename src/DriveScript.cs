@@ -94,15 +94,15 @@ public class DriveScript : MonoBehaviour
             this.CenterOfMass = this.centerOfMass_brake;
             for (int j = 0; j < this.frontWheels.Length; j++)
             {
-                WheelCollider collider2 = (WheelCollider)this.frontWheels[j].transform.gameObject.GetComponent("WheelCollider");
+                WheelCollider collider = (WheelCollider)this.frontWheels[j].transform.gameObject.GetComponent("WheelCollider");
                 // Front wheels get half the brake torque of the power wheels.
-                collider2.brakeTorque = this.brake / 2f;
+                collider.brakeTorque = this.brake / 2f;
             }
             for (int k = 0; k < this.powerWheels.Length; k++)
             {
-                WheelCollider collider3 = (WheelCollider)this.powerWheels[k].transform.gameObject.GetComponent("WheelCollider");
-                collider3.brakeTorque = this.brake;
-                collider3.motorTorque = 0f;
+                WheelCollider collider = (WheelCollider)this.powerWheels[k].transform.gameObject.GetComponent("WheelCollider");
+                collider.brakeTorque = this.brake;
+                collider.motorTorque = 0f;
             }
         }
         else
@@ -110,8 +110,8 @@ public class DriveScript : MonoBehaviour
             this.CenterOfMass = this.centerOfMass_;
             for (int m = 0; m < this.frontWheels.Length; m++)
             {
-                WheelCollider collider4 = (WheelCollider)this.frontWheels[m].transform.gameObject.GetComponent("WheelCollider");
-                collider4.brakeTorque = 0f;
+                WheelCollider collider = (WheelCollider)this.frontWheels[m].transform.gameObject.GetComponent("WheelCollider");
+                collider.brakeTorque = 0f;
             }
             // Every entry in wheels needs a WheelCollider, since GetCollider casts its component
             // directly.
@@ -119,24 +119,24 @@ public class DriveScript : MonoBehaviour
             {
                 this.GetCollider(n).brakeTorque = 0f;
             }
-            for (int num5 = 0; num5 < this.powerWheels.Length; num5++)
+            for (int k = 0; k < this.powerWheels.Length; k++)
             {
-                WheelCollider collider5 = (WheelCollider)this.powerWheels[num5].transform.gameObject.GetComponent("WheelCollider");
-                collider5.motorTorque = this.power;
+                WheelCollider collider = (WheelCollider)this.powerWheels[k].transform.gameObject.GetComponent("WheelCollider");
+                collider.motorTorque = this.power;
             }
         }
         // Speed comes from the rpm of wheels[1], so wheels needs at least two entries.
         this.busSpeed = this.GetCollider(1).rpm;
-        for (int num6 = 0; num6 < this.visibleFrontWheels.Length; num6++)
+        for (int i = 0; i < this.visibleFrontWheels.Length; i++)
         {
             // Visible front wheels copy the steer angle as local yaw.
-            this.visibleFrontWheels[num6].transform.localRotation = Quaternion.Euler(0f, this.steer, 0f);
+            this.visibleFrontWheels[i].transform.localRotation = Quaternion.Euler(0f, this.steer, 0f);
         }
-        for (int num7 = 0; num7 < this.visibleWheels.Length; num7++)
+        for (int i = 0; i < this.visibleWheels.Length; i++)
         {
             // One rpm is 6 degrees per second (360 / 60); for example, 100 rpm turns the mesh 600
             // degrees a second.
-            this.getVisibleWheel(num7).transform.Rotate((this.busSpeed * 6f) * Time.deltaTime, 0f, 0f);
+            this.getVisibleWheel(i).transform.Rotate((this.busSpeed * 6f) * Time.deltaTime, 0f, 0f);
         }
     }
 }

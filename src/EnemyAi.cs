@@ -57,8 +57,8 @@ public class EnemyAi : MonoBehaviour
                 {
                     // lookPos comes from Update, with y already zeroed so the turn stays
                     // horizontal.
-                    UnityEngine.Quaternion quaternion = UnityEngine.Quaternion.LookRotation(this.lookPos);
-                    base.transform.rotation = UnityEngine.Quaternion.Slerp(base.transform.rotation, quaternion, Time.deltaTime * this.damping);
+                    UnityEngine.Quaternion rotation = UnityEngine.Quaternion.LookRotation(this.lookPos);
+                    base.transform.rotation = UnityEngine.Quaternion.Slerp(base.transform.rotation, rotation, Time.deltaTime * this.damping);
                 }
                 // The firing clip must not replace a death animation or a blast kill.
                 if (!base.animation.IsPlaying("Death") && !this.enemyKillByBlast)
@@ -79,11 +79,11 @@ public class EnemyAi : MonoBehaviour
                     // DelayedShot deals player damage before its wait; only the visible bullet
                     // waits for the delay.
                     base.StartCoroutine("DelayedShot", 0f);
-                    GameObject obj2 = (GameObject)Instantiate(this.fireParticles, this.firePosition.transform.position, this.firePosition.transform.rotation);
+                    GameObject shootFire = (GameObject)Instantiate(this.fireParticles, this.firePosition.transform.position, this.firePosition.transform.rotation);
                     // The muzzle effect is destroyed after 2 seconds; parenting it afterward makes
                     // it follow the soldier until then.
-                    UnityEngine.Object.Destroy(obj2, 2f);
-                    obj2.transform.parent = base.gameObject.transform;
+                    UnityEngine.Object.Destroy(shootFire, 2f);
+                    shootFire.transform.parent = base.gameObject.transform;
                 }
             }
         }
@@ -110,9 +110,9 @@ public class EnemyAi : MonoBehaviour
                         base.audio.Play();
                     }
                     this.nextFire = Time.time + this.fireRate;
-                    GameObject obj2 = (GameObject)Instantiate(this.fireParticles, this.firePosition.transform.position, this.firePosition.transform.rotation);
-                    UnityEngine.Object.Destroy(obj2, 2f);
-                    obj2.transform.parent = base.gameObject.transform;
+                    GameObject shootFire = (GameObject)Instantiate(this.fireParticles, this.firePosition.transform.position, this.firePosition.transform.rotation);
+                    UnityEngine.Object.Destroy(shootFire, 2f);
+                    shootFire.transform.parent = base.gameObject.transform;
                 }
             }
         }
@@ -166,8 +166,8 @@ public class EnemyAi : MonoBehaviour
             // yaws.
             this.lookPos = GameObject.Find("Cube1").transform.position - base.transform.position;
             this.lookPos.y = 0f;
-            UnityEngine.Quaternion quaternion = UnityEngine.Quaternion.LookRotation(this.lookPos);
-            base.transform.rotation = UnityEngine.Quaternion.Slerp(base.transform.rotation, quaternion, Time.deltaTime * this.damping);
+            UnityEngine.Quaternion rotation = UnityEngine.Quaternion.LookRotation(this.lookPos);
+            base.transform.rotation = UnityEngine.Quaternion.Slerp(base.transform.rotation, rotation, Time.deltaTime * this.damping);
         }
         if (GameObject.Find("Player") != null)
         {

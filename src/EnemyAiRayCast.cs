@@ -34,9 +34,9 @@ public class EnemyAiRayCast : MonoBehaviour
             if (Time.time > this.nextFire)
             {
                 this.nextFire = Time.time + this.fireRate;
-                GameObject obj2 = (GameObject)Instantiate(this.fireParticles, this.firePosition.transform.position, this.firePosition.transform.rotation);
-                UnityEngine.Object.Destroy(obj2, 2f);
-                obj2.transform.parent = base.gameObject.transform;
+                GameObject shootFire = (GameObject)Instantiate(this.fireParticles, this.firePosition.transform.position, this.firePosition.transform.rotation);
+                UnityEngine.Object.Destroy(shootFire, 2f);
+                shootFire.transform.parent = base.gameObject.transform;
                 PlayerHealth.Instance.TakeDamage();
             }
         }

@@ -328,11 +328,11 @@ public class GameController : MonoBehaviour
 #endif
     }
 
-    public IEnumerator gameOver(float i)
+    public IEnumerator gameOver(float delay)
     {
         UI.SetActive(false);
         Constants.gameover = true;
-        yield return new WaitForSeconds(i);
+        yield return new WaitForSeconds(delay);
         if (PlayerPrefs.GetInt("SoundEnabled") == 0)
         {
             audio.Stop();

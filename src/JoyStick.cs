@@ -106,19 +106,19 @@ public class JoyStick : MonoBehaviour {
     {
         // The drag plane faces the camera through the knob, so dragging stays at the knob's depth.
         plane.SetNormalAndPosition(_camera.transform.forward, transform.position);
-        Ray Ray = _camera.ScreenPointToRay(touch);
+        Ray touchRay = _camera.ScreenPointToRay(touch);
         float dist;
-        plane.Raycast(Ray, out dist);
+        plane.Raycast(touchRay, out dist);
         // Keeping the grab offset stops the knob jumping its centre to the finger on first move.
-        v3Offset = transform.position - Ray.GetPoint(dist);
+        v3Offset = transform.position - touchRay.GetPoint(dist);
     }
 
     void OnMouseDragEvent(Vector2 touch)
     {
-        Ray UnityRay = _camera.ScreenPointToRay(touch);
+        Ray touchRay = _camera.ScreenPointToRay(touch);
         float dist;
-        plane.Raycast(UnityRay, out dist);
-        Vector3 v3Pos = UnityRay.GetPoint(dist);
+        plane.Raycast(touchRay, out dist);
+        Vector3 v3Pos = touchRay.GetPoint(dist);
 
         //add back the offset 
         Vector3 v3Final = v3Pos + v3Offset;

@@ -12,7 +12,7 @@ public class ShowObjectives : MonoBehaviour
     public GameObject playButton;
 	public GameObject loading;
     public Text text;
-	string test1 = string.Empty;
+	string letter = string.Empty;
 	int i = 0; 
 
     void Start()
@@ -74,9 +74,9 @@ public class ShowObjectives : MonoBehaviour
 		{
 			yield return new WaitForSeconds (0.13f);
 			// The field i advances together with j, so it indexes the same character.
-			test1 = string.Empty + Constants.objectiveText [i];
+			letter = string.Empty + Constants.objectiveText [i];
 			i++;
-			text.text = text.text + test1;
+			text.text = text.text + letter;
 			// A SoundEnabled value of 0 means sound is on. A missing key also reads as 0, so sound
 			// plays by default.
 			if (PlayerPrefs.GetInt ("SoundEnabled") == 0) {
