@@ -13,7 +13,7 @@ public class CameraSmoothScript : MonoBehaviour
     {
         yield return new WaitForSeconds(6f);
         iTween.CameraFadeAdd();
-        iTween.CameraFadeFrom(iTween.Hash(new object[] { "amount", 0.4f }));
+        iTween.CameraFadeFrom(iTween.Hash("amount", 0.4f));
         // Start sets this false; it becomes true once the intro ends.
         Constants.anim = true;
         UnityEngine.GameObject.Find("GameController").GetComponent<GameController>().Player.SetActive(true);
@@ -33,7 +33,7 @@ public class CameraSmoothScript : MonoBehaviour
     {
         Constants.anim = true;
         iTween.CameraFadeAdd();
-        iTween.CameraFadeFrom(iTween.Hash(new object[] { "amount", 0.4f }));
+        iTween.CameraFadeFrom(iTween.Hash("amount", 0.4f));
         UnityEngine.GameObject.Find("GameController").GetComponent<GameController>().UI.SetActive(true);
         UnityEngine.GameObject.Find("GameController").GetComponent<GameController>().HudCamera.SetActive(true);
         UnityEngine.GameObject.Find("GameController").GetComponent<GameController>().Player.SetActive(true);
@@ -47,7 +47,7 @@ public class CameraSmoothScript : MonoBehaviour
         // counts down.
         Constants.anim = false;
         iTween.CameraFadeAdd();
-        iTween.CameraFadeFrom(iTween.Hash(new object[] { "amount", 0.4f }));
+        iTween.CameraFadeFrom(iTween.Hash("amount", 0.4f));
         base.StartCoroutine(this.AnimFinish());
     }
 

@@ -77,7 +77,7 @@ public class EnemyAiRayCast : MonoBehaviour
                 }
                 if (Physics.SphereCast(new Vector3(base.transform.position.x, base.transform.position.y + 0.7f, base.transform.position.z) + base.transform.TransformDirection(UnityEngine.Vector3.forward) * 2f, 1f, base.transform.TransformDirection(UnityEngine.Vector3.forward), out this.hit, 2000f))
                 {
-                    Debug.DrawRay(new Vector3(base.transform.position.x, base.transform.position.y + 0.7f, base.transform.position.z) + base.transform.TransformDirection(UnityEngine.Vector3.forward) * 2f, base.transform.TransformDirection(UnityEngine.Vector3.forward), UnityEngine.Color.green, 0x3e8, true);
+                    Debug.DrawRay(new Vector3(base.transform.position.x, base.transform.position.y + 0.7f, base.transform.position.z) + base.transform.TransformDirection(UnityEngine.Vector3.forward) * 2f, base.transform.TransformDirection(UnityEngine.Vector3.forward), UnityEngine.Color.green, 1000, true);
                     if ((Application.loadedLevelName == "Scene1") || (Application.loadedLevelName == "Scene3"))
                     {
                         // Fires when the cast hits Player, or within 13 units even without hitting

@@ -104,7 +104,7 @@ public class PlayerController : MonoBehaviour
         // sensitivity drops to 0.4 while zoomed and returns to the saved value otherwise.
         if (zoom)
         {
-            NormalCamera.camera.fieldOfView = Mathf.Lerp(NormalCamera.camera.fieldOfView, 10f, 10 * Time.deltaTime);
+            NormalCamera.fieldOfView = Mathf.Lerp(NormalCamera.fieldOfView, 10f, 10 * Time.deltaTime);
             Constants.senstivity = 0.4f;  
             
 
@@ -112,7 +112,7 @@ public class PlayerController : MonoBehaviour
         else
         {
 
-            NormalCamera.camera.fieldOfView = Mathf.Lerp(NormalCamera.camera.fieldOfView, 60f, 10 * Time.deltaTime);
+            NormalCamera.fieldOfView = Mathf.Lerp(NormalCamera.fieldOfView, 60f, 10 * Time.deltaTime);
             Constants.senstivity = PlayerPrefs.GetFloat("Senstivity", 1f); 
 
         }
@@ -342,10 +342,10 @@ public class PlayerController : MonoBehaviour
                             {
                                 Constants.enemyCounter++;
                                 col.gameObject.GetComponent<BoxCollider>().enabled = false;
-                                col.collider.gameObject.GetComponentInParent<EnemyAi>().enemyKillByBlast = true;
-                                if (col.collider.gameObject.GetComponent<hoMove>() != null)
+                                col.gameObject.GetComponentInParent<EnemyAi>().enemyKillByBlast = true;
+                                if (col.gameObject.GetComponent<hoMove>() != null)
                                 {
-                                    col.collider.gameObject.GetComponentInParent<hoMove>().Stop();
+                                    col.gameObject.GetComponentInParent<hoMove>().Stop();
                                 }
                                 if (Constants.enemyCounter == Constants.enemyPerLevel)
                                 {
@@ -364,7 +364,7 @@ public class PlayerController : MonoBehaviour
                             // lets the body fall as a ragdoll.
                             foreach (Rigidbody rb in col.transform.GetComponentsInChildren<Rigidbody>())
                             {
-                                rb.rigidbody.isKinematic = false;
+                                rb.isKinematic = false;
                                 if (rb.GetComponent<Animation>() != null)
                                 {
                                     rb.GetComponent<Animation>().enabled = false;
@@ -381,8 +381,7 @@ public class PlayerController : MonoBehaviour
                             col.gameObject.transform.GetChild(4).transform.gameObject.SetActive(false);
                             col.gameObject.GetComponent<BoxCollider>().enabled = false;
                             temp = col.gameObject;
-                            Destroy(col.collider.gameObject, 2.5f);
-                            Rigidbody rigidbodyEnemy = col.GetComponent<Rigidbody>();
+                            Destroy(col.gameObject, 2.5f);
                             col.gameObject.GetComponentInParent<Rigidbody>().isKinematic = true;
                         }
                     }
@@ -408,11 +407,10 @@ public class PlayerController : MonoBehaviour
             }
             else 
             {
-                GameObject fire1;
                 // Impact effect is pulled 0.1 units back toward the player so it is not hidden
                 // inside the surface.
-                fire1 = Instantiate(groundHitPrefab, hit.point - transform.TransformDirection(new Vector3(0f, 0f, 0.1f)),
-                                                     Quaternion.Euler(new Vector3(0, 90, 0))) as GameObject;
+                Instantiate(groundHitPrefab, hit.point - transform.TransformDirection(new Vector3(0f, 0f, 0.1f)),
+                            Quaternion.Euler(new Vector3(0, 90, 0)));
                 
                 
             }

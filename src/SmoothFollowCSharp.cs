@@ -17,7 +17,7 @@
 		void LateUpdate () {
 			// The target is looked up by the Truck tag every frame, so the camera follows
 			// whichever object carries it. With none, it stays put.
-			tempObj = GameObject.FindGameObjectWithTag("Truck") as GameObject;
+			tempObj = GameObject.FindGameObjectWithTag("Truck");
 		        target = tempObj != null ? tempObj.transform : null;
 			if (!target)
 				return;

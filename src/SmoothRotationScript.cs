@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.EventSystems;
 
 public class SmoothRotationScript : MonoBehaviour
 {
@@ -52,7 +51,6 @@ public class SmoothRotationScript : MonoBehaviour
 		{
 			if (Input.touchCount > 0 && !Constants.gamepause && !Constants.gamecomplete && !Constants.gameover && !Constants.settingPressed) 
 			{ 
-				EventSystem eventSystem = EventSystem.current;
 				for (int i = 0; i < Input.touchCount; ++i) 
 				{
 					Touch t = Input.GetTouch(i);

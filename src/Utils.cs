@@ -13,8 +13,7 @@ public class Utils
 	public static float getX (float valX)
 	{
 		float x = (valX / 800) * 100;
-		float newX = (x / 100) * Screen.width;
-		return newX;
+		return (x / 100) * Screen.width;
 	}
 
 	/// <summary>
@@ -23,8 +22,7 @@ public class Utils
 	public static float getY (float valY)
 	{
 		float y = (valY / 480) * 100;
-		float newY = (y / 100) * Screen.height;
-		return newY;
+		return (y / 100) * Screen.height;
 	}
 
 	

@@ -60,8 +60,6 @@ namespace UnityEngine
         public Animation animation { get { return GetComponent<Animation>(); } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
-        public Collider collider { get { return GetComponent<Collider>(); } }
 
         public T AddComponent<T>() where T : Component, new() { return Attach(new T()); }
 
@@ -162,8 +160,6 @@ namespace UnityEngine
         public Animation animation { get { return gameObject.animation; } }
         public AudioSource audio { get { return gameObject.audio; } }
         public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
-        public Camera camera { get { return gameObject.camera; } }
-        public Collider collider { get { return gameObject.collider; } }
         public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
         public Component GetComponent(string type) { return gameObject.GetComponent(type); }
         public T GetComponentInParent<T>() where T : Component { return gameObject.GetComponentInParent<T>(); }

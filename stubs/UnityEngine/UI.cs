@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: the UI, event system and scene management namespaces.
+// Stands in for the Unity engine: the UI and scene management namespaces.
 namespace UnityEngine.UI
 {
     public class Text : Behaviour
@@ -17,14 +17,6 @@ namespace UnityEngine.UI
     }
 
     public class Button : Behaviour { }
-}
-
-namespace UnityEngine.EventSystems
-{
-    public class EventSystem : Behaviour
-    {
-        public static EventSystem current { get; set; }
-    }
 }
 
 namespace UnityEngine.SceneManagement
