@@ -64,9 +64,9 @@ public class GangsterAI : MonoBehaviour {
             if (Time.time > nextFire)
             {
                 nextFire = Time.time + fireRate;
-                GameObject ShootFire = Instantiate(fireParticles, firePosition.transform.position, firePosition.transform.rotation) as GameObject;
+                GameObject shootFire = Instantiate(fireParticles, firePosition.transform.position, firePosition.transform.rotation) as GameObject;
                 // Parenting the effect to the enemy keeps it attached if the enemy turns or moves.
-                ShootFire.transform.parent = gameObject.transform;
+                shootFire.transform.parent = gameObject.transform;
                 PlayerHealth.Instance.TakeDamage();
             }
         }

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// Shows headshots made against the headshot target as "counter / total".
 /// </summary>
 public class HeadShotCounter : MonoBehaviour {
-    int i;
+    int headShots;
     public Text killText;
 	// Use this for initialization
 	void Start () {
@@ -13,8 +13,8 @@ public class HeadShotCounter : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-       i= Constants.headShots;
-       killText.text =Constants.headShotsCounter +" / " + i;
+       headShots= Constants.headShots;
+       killText.text =Constants.headShotsCounter +" / " + headShots;
     }
 
    
