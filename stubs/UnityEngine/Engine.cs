@@ -115,14 +115,13 @@ namespace UnityEngine
         public bool IsPlaying(string name) { return playing == name; }
     }
 
-    /// <summary>Keeps what was played; nothing sounds.</summary>
+    /// <summary>Keeps whether it is playing; nothing sounds.</summary>
     public class AudioSource : Behaviour
     {
         public bool isPlaying { get; private set; }
-        public AudioClip lastOneShot { get; private set; }
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
+        public void PlayOneShot(AudioClip clip) { }
     }
 
     public class Mesh : Object
